@@ -31,7 +31,8 @@ while ((line = Console.ReadLine()) != null)
                 started = true;
             }
             Time.deltaTime = 0.1f;
-            for (int frame = 0; frame < Math.Round(seconds / 0.1f); frame++)
+            int frames = (int)Math.Round(seconds / Time.deltaTime);
+            for (int frame = 0; frame < frames; frame++)
             {
                 achievements.Update();
             }
