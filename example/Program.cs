@@ -56,7 +56,7 @@ while ((line = Console.ReadLine()) != null)
             }
             break;
         case "server":
-            foreach (string id in PlayGamesService.Unlocked.Order())
+            foreach (string id in PlayGamesService.Unlocked)
             {
                 Console.WriteLine($"{id} unlocked");
             }

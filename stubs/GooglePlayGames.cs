@@ -21,6 +21,11 @@ namespace GooglePlayGames
 
         public bool authenticated => PlayGamesService.SignedIn;
 
+        /// <summary>
+        /// A report reaches the service only while the player is signed in and it can be reached.
+        /// </summary>
+        private bool reachable => authenticated && PlayGamesService.Online;
+
         public void Authenticate(Action<bool> callback)
         {
             if (PlayGamesService.Online)
@@ -32,23 +37,21 @@ namespace GooglePlayGames
 
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
-            bool sent = authenticated && PlayGamesService.Online;
-            if (sent && progress >= 100.0)
+            if (reachable && progress >= 100.0)
             {
                 PlayGamesService.Unlocked.Add(achievementID);
             }
-            callback(sent);
+            callback(reachable);
         }
 
         public void IncrementAchievement(string achievementID, int steps, Action<bool> callback)
         {
-            bool sent = authenticated && PlayGamesService.Online;
-            if (sent)
+            if (reachable)
             {
                 PlayGamesService.Steps.TryGetValue(achievementID, out int total);
                 PlayGamesService.Steps[achievementID] = total + steps;
             }
-            callback(sent);
+            callback(reachable);
         }
     }
 }
@@ -63,7 +66,7 @@ namespace GooglePlayGames.BasicApi
     {
         public static bool Online = true;
         public static bool SignedIn;
-        public static readonly HashSet<string> Unlocked = new HashSet<string>();
+        public static readonly SortedSet<string> Unlocked = new SortedSet<string>();
         public static readonly SortedDictionary<string, int> Steps = new SortedDictionary<string, int>();
 
         public static void Reset()
