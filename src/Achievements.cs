@@ -125,43 +125,76 @@ public class Achievements : MonoBehaviour
         if (PlayerPrefs.HasKey("10Points"))
         {
             // The stored value is the number of increments still owed, so it is sent in one call.
-            // The key is deleted only on success, so a failed report keeps the whole count for the
-            // next ten-second pass.
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_10_POINTS", PlayerPrefs.GetInt("10Points"), (bool success) =>
+            // On success, only the count sent is taken off, and the key is deleted once nothing is
+            // left: steps stored while the report was pending stay. A failed report keeps the
+            // whole count for the next ten-second pass.
+            int sent = PlayerPrefs.GetInt("10Points");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_10_POINTS", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("10Points");
+                    if (PlayerPrefs.GetInt("10Points") > sent)
+                    {
+                        PlayerPrefs.SetInt("10Points", PlayerPrefs.GetInt("10Points") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("10Points");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("100Points"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_100_POINTS", PlayerPrefs.GetInt("100Points"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("100Points");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_100_POINTS", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("100Points");
+                    if (PlayerPrefs.GetInt("100Points") > sent)
+                    {
+                        PlayerPrefs.SetInt("100Points", PlayerPrefs.GetInt("100Points") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("100Points");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("1000Points"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_1000_POINTS", PlayerPrefs.GetInt("1000Points"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("1000Points");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_1000_POINTS", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("1000Points");
+                    if (PlayerPrefs.GetInt("1000Points") > sent)
+                    {
+                        PlayerPrefs.SetInt("1000Points", PlayerPrefs.GetInt("1000Points") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("1000Points");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("2500Points"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_2500_POINTS", PlayerPrefs.GetInt("2500Points"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("2500Points");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_2500_POINTS", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("2500Points");
+                    if (PlayerPrefs.GetInt("2500Points") > sent)
+                    {
+                        PlayerPrefs.SetInt("2500Points", PlayerPrefs.GetInt("2500Points") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("2500Points");
+                    }
                 }
             });
         }
@@ -170,71 +203,127 @@ public class Achievements : MonoBehaviour
         /* -------------------- Achievements Level Complete -------------------- */
         if (PlayerPrefs.HasKey("3Levels"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_3_LEVELS", PlayerPrefs.GetInt("3Levels"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("3Levels");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_3_LEVELS", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("3Levels");
+                    if (PlayerPrefs.GetInt("3Levels") > sent)
+                    {
+                        PlayerPrefs.SetInt("3Levels", PlayerPrefs.GetInt("3Levels") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("3Levels");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("10Levels"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_10_LEVELS", PlayerPrefs.GetInt("10Levels"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("10Levels");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_10_LEVELS", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("10Levels");
+                    if (PlayerPrefs.GetInt("10Levels") > sent)
+                    {
+                        PlayerPrefs.SetInt("10Levels", PlayerPrefs.GetInt("10Levels") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("10Levels");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("25Levels"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_25_LEVELS", PlayerPrefs.GetInt("25Levels"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("25Levels");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_25_LEVELS", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("25Levels");
+                    if (PlayerPrefs.GetInt("25Levels") > sent)
+                    {
+                        PlayerPrefs.SetInt("25Levels", PlayerPrefs.GetInt("25Levels") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("25Levels");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("50Levels"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_50_LEVELS", PlayerPrefs.GetInt("50Levels"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("50Levels");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_50_LEVELS", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("50Levels");
+                    if (PlayerPrefs.GetInt("50Levels") > sent)
+                    {
+                        PlayerPrefs.SetInt("50Levels", PlayerPrefs.GetInt("50Levels") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("50Levels");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("75Levels"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_75_LEVELS", PlayerPrefs.GetInt("75Levels"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("75Levels");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_75_LEVELS", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("75Levels");
+                    if (PlayerPrefs.GetInt("75Levels") > sent)
+                    {
+                        PlayerPrefs.SetInt("75Levels", PlayerPrefs.GetInt("75Levels") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("75Levels");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("100Levels"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_100_LEVELS", PlayerPrefs.GetInt("100Levels"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("100Levels");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_100_LEVELS", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("100Levels");
+                    if (PlayerPrefs.GetInt("100Levels") > sent)
+                    {
+                        PlayerPrefs.SetInt("100Levels", PlayerPrefs.GetInt("100Levels") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("100Levels");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("ALLLevels"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_ALL_LEVELS", PlayerPrefs.GetInt("ALLLevels"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("ALLLevels");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_ALL_LEVELS", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("ALLLevels");
+                    if (PlayerPrefs.GetInt("ALLLevels") > sent)
+                    {
+                        PlayerPrefs.SetInt("ALLLevels", PlayerPrefs.GetInt("ALLLevels") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("ALLLevels");
+                    }
                 }
             });
         }
@@ -243,71 +332,127 @@ public class Achievements : MonoBehaviour
 
         if (PlayerPrefs.HasKey("3LevelsMax"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_3_LEVELS_MAX", PlayerPrefs.GetInt("3LevelsMax"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("3LevelsMax");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_3_LEVELS_MAX", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("3LevelsMax");
+                    if (PlayerPrefs.GetInt("3LevelsMax") > sent)
+                    {
+                        PlayerPrefs.SetInt("3LevelsMax", PlayerPrefs.GetInt("3LevelsMax") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("3LevelsMax");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("10LevelsMax"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_10_LEVELS_MAX", PlayerPrefs.GetInt("10LevelsMax"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("10LevelsMax");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_10_LEVELS_MAX", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("10LevelsMax");
+                    if (PlayerPrefs.GetInt("10LevelsMax") > sent)
+                    {
+                        PlayerPrefs.SetInt("10LevelsMax", PlayerPrefs.GetInt("10LevelsMax") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("10LevelsMax");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("25LevelsMax"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_25_LEVELS_MAX", PlayerPrefs.GetInt("25LevelsMax"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("25LevelsMax");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_25_LEVELS_MAX", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("25LevelsMax");
+                    if (PlayerPrefs.GetInt("25LevelsMax") > sent)
+                    {
+                        PlayerPrefs.SetInt("25LevelsMax", PlayerPrefs.GetInt("25LevelsMax") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("25LevelsMax");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("50LevelsMax"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_50_LEVELS_MAX", PlayerPrefs.GetInt("50LevelsMax"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("50LevelsMax");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_50_LEVELS_MAX", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("50LevelsMax");
+                    if (PlayerPrefs.GetInt("50LevelsMax") > sent)
+                    {
+                        PlayerPrefs.SetInt("50LevelsMax", PlayerPrefs.GetInt("50LevelsMax") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("50LevelsMax");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("75LevelsMax"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_75_LEVELS_MAX", PlayerPrefs.GetInt("75LevelsMax"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("75LevelsMax");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_75_LEVELS_MAX", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("75LevelsMax");
+                    if (PlayerPrefs.GetInt("75LevelsMax") > sent)
+                    {
+                        PlayerPrefs.SetInt("75LevelsMax", PlayerPrefs.GetInt("75LevelsMax") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("75LevelsMax");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("100LevelsMax"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_100_LEVELS_MAX", PlayerPrefs.GetInt("100LevelsMax"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("100LevelsMax");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_100_LEVELS_MAX", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("100LevelsMax");
+                    if (PlayerPrefs.GetInt("100LevelsMax") > sent)
+                    {
+                        PlayerPrefs.SetInt("100LevelsMax", PlayerPrefs.GetInt("100LevelsMax") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("100LevelsMax");
+                    }
                 }
             });
         }
         if (PlayerPrefs.HasKey("ALLLevelsMax"))
         {
-            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_ALL_LEVELS_MAX", PlayerPrefs.GetInt("ALLLevelsMax"), (bool success) =>
+            int sent = PlayerPrefs.GetInt("ALLLevelsMax");
+            PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_ALL_LEVELS_MAX", sent, (bool success) =>
             {
                 if (success)
                 {
-                    PlayerPrefs.DeleteKey("ALLLevelsMax");
+                    if (PlayerPrefs.GetInt("ALLLevelsMax") > sent)
+                    {
+                        PlayerPrefs.SetInt("ALLLevelsMax", PlayerPrefs.GetInt("ALLLevelsMax") - sent);
+                    }
+                    else
+                    {
+                        PlayerPrefs.DeleteKey("ALLLevelsMax");
+                    }
                 }
             });
         }

@@ -46,12 +46,13 @@ namespace GooglePlayGames
 
         public void IncrementAchievement(string achievementID, int steps, Action<bool> callback)
         {
-            if (reachable)
+            bool sent = reachable;
+            if (sent)
             {
                 PlayGamesService.Steps.TryGetValue(achievementID, out int total);
                 PlayGamesService.Steps[achievementID] = total + steps;
             }
-            callback(reachable);
+            PlayGamesService.Answer(() => callback(sent));
         }
     }
 }
@@ -60,19 +61,44 @@ namespace GooglePlayGames.BasicApi
 {
     /// <summary>
     /// What the Play Games service holds for the player: whether it can be reached, whether the
-    /// player signed in, the achievements unlocked, and the steps sent per achievement id.
+    /// player signed in, the achievements unlocked, and the steps sent per achievement id. While
+    /// Delayed is set, the answers to increments wait until AnswerPending, as a slow service's do.
     /// </summary>
     public static class PlayGamesService
     {
         public static bool Online = true;
         public static bool SignedIn;
+        public static bool Delayed;
         public static readonly SortedSet<string> Unlocked = new SortedSet<string>();
         public static readonly SortedDictionary<string, int> Steps = new SortedDictionary<string, int>();
+        private static readonly Queue<Action> pending = new Queue<Action>();
+
+        internal static void Answer(Action answer)
+        {
+            if (Delayed)
+            {
+                pending.Enqueue(answer);
+            }
+            else
+            {
+                answer();
+            }
+        }
+
+        public static void AnswerPending()
+        {
+            while (pending.Count > 0)
+            {
+                pending.Dequeue()();
+            }
+        }
 
         public static void Reset()
         {
             Online = true;
             SignedIn = false;
+            Delayed = false;
+            pending.Clear();
             Unlocked.Clear();
             Steps.Clear();
         }

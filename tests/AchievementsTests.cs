@@ -95,6 +95,17 @@ public class AchievementsTests
         Assert.Equal(5, PlayGamesService.Steps["ACHIEVEMENT_ID_100_POINTS"]);
         Assert.Equal(2, PlayGamesService.Steps["ACHIEVEMENT_ID_50_LEVELS"]);
         Assert.Empty(PlayerPrefs.All);
+
+        // A step stored while a flush of its count is still pending stays for the next pass.
+        PlayerPrefs.SetInt("10Points", 3);
+        PlayGamesService.Delayed = true;
+        achievements.AddProgress();
+        PlayGamesService.Delayed = false;
+        PlayGamesService.Online = false;
+        achievements.AddPoint(1);
+        PlayGamesService.AnswerPending();
+        Assert.Equal(3, PlayGamesService.Steps["ACHIEVEMENT_ID_10_POINTS"]);
+        Assert.Equal(1, PlayerPrefs.GetInt("10Points"));
     }
 
     [Theory]
